@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,8 +18,8 @@ namespace VCardFromCSV.Tests
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "vcardtests", Guid.NewGuid().ToString());
         readonly bool wasDemo = Program.isDemo;
+        readonly HashSet<Form> boxes = new HashSet<Form>();
         ConvertForm form;
-        int boxes;
 
         public ConvertFormTests()
         {
@@ -33,13 +34,12 @@ namespace VCardFromCSV.Tests
             Directory.Delete(dir, true);
         }
 
-        ConvertForm Open(params string[] csvLines)
+        void Open(params string[] csvLines)
         {
             string csv = Path.Combine(dir, "contacts.csv");
             File.WriteAllLines(csv, csvLines);
             form = Program.CreateForm(csv);
             form.Show();
-            return form;
         }
 
         T Control<T>(string name)
@@ -57,9 +57,9 @@ namespace VCardFromCSV.Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).ToList())
                     {
-                        boxes++;
+                        boxes.Add(f);
                         f.BeginInvoke(new Action(() => close(f)));
                     }
                 };
@@ -123,7 +123,7 @@ namespace VCardFromCSV.Tests
             Click("rdVersion3");
             Click("rdSingle");
 
-            Assert.Equal(2, boxes);
+            Assert.Equal(2, boxes.Count);
             Assert.True(Control<RadioButton>("rdVersion2").Checked);
             Assert.True(Control<RadioButton>("rdMultiple").Checked);
         }
@@ -141,7 +141,7 @@ namespace VCardFromCSV.Tests
             Assert.Equal(9, files.Count(f => Regex.IsMatch(f, @"^Ann[1-9]_Lee__[0-9a-f]{5}\.vcf$")));
             Assert.Equal(new[] { "BEGIN:VCARD", "VERSION:2.1", "N:Lee;Ann1;;", "FN:Ann1 Lee", "TEL;CELL:555-1",
                 "EMAIL;INTERNET:ann1@example.com", "END:VCARD" }, Card("Ann1_Lee_"));
-            Assert.Equal(1, boxes);
+            Assert.Single(boxes);
             Assert.Equal("Top 10 v-cards processed", Control<TextBox>("lblMessage").Text);
             Assert.Equal(10, Control<ProgressBar>("progressBar1").Value);
         }
@@ -157,7 +157,7 @@ namespace VCardFromCSV.Tests
 
             Assert.Equal(2, files.Length);
             Assert.All(files, f => Assert.Equal("VERSION:3.0", File.ReadAllLines(Path.Combine(dir, f))[1]));
-            Assert.Equal(0, boxes);
+            Assert.Empty(boxes);
             Assert.Equal("All v-cards processed", Control<TextBox>("lblMessage").Text);
         }
 
