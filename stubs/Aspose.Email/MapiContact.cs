@@ -1,7 +1,6 @@
 // Stand-in for the paid contact library that ConvertForm.ExtractVCard calls, which can't be had
 // here. Only the members that the form uses; Save writes a real vCard 2.1 text file.
 using System;
-using System.Collections.Generic;
 using System.Text;
 using Aspose.Email.Storage.Pst;
 
