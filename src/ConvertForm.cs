@@ -68,10 +68,11 @@ namespace VCardFromCSV
                 }
                 else
                 {                   
-                    // -2 is the "done" signal sent after the loop. It sets the finished message
-                    // and still reaches the progressBar1.Value line below. A value outside the
-                    // bar's range makes that line throw, and the empty catch swallows it, so the
-                    // bar keeps its last position.
+                    // -2 is the "done" signal sent after the loop, -1 the "failed" one. Either sets
+                    // its message, lets the button start another run, and still reaches the
+                    // progressBar1.Value line below. A value outside the bar's range makes that
+                    // line throw, and the empty catch swallows it, so the bar keeps its last
+                    // position.
                     if (val == -2)
                     {
                         if (Program.isDemo)
@@ -79,10 +80,14 @@ namespace VCardFromCSV
                         else
                             lblMessage.Text = "All v-cards processed";
                     }
+                    else if (val == -1)
+                        lblMessage.Text = "Export failed";
                     else if (val == 1)
                         lblMessage.Text = "1 v-card exported";
                     else
                         lblMessage.Text = val.ToString() + " v-cards exported";
+                    if (val < 0)
+                        btnConvertNow.Enabled = true;
                     // progressBar1.Maximum is set to the full row count before the thread starts.
                     // In trial mode the bar therefore stops at 10 of a larger maximum.
                     progressBar1.Value = val;
@@ -632,10 +637,9 @@ namespace VCardFromCSV
                     Aspose.Email.Mapi.MapiContactEventPropertySet evnt = new Aspose.Email.Mapi.MapiContactEventPropertySet();
                     try
                     {
-                        // An unmapped date is null, not string.Empty, so it passes this check.
-                        // Convert.ToDateTime then returns DateTime.MinValue. Text that is not a
+                        // An unmapped or empty date is null and is skipped. Text that is not a
                         // date throws, and the catch skips only that one event.
-                        if (obj.Birthday != string.Empty)
+                        if (!string.IsNullOrEmpty(obj.Birthday))
                             evnt.Birthday = Convert.ToDateTime(obj.Birthday);
                     }
                     catch
@@ -644,7 +648,7 @@ namespace VCardFromCSV
                     }
                     try
                     {
-                        if (obj.WeddingAnniversary != string.Empty)
+                        if (!string.IsNullOrEmpty(obj.WeddingAnniversary))
                             evnt.WeddingAnniversary = Convert.ToDateTime(obj.WeddingAnniversary);
                     }
                     catch
@@ -688,8 +692,8 @@ namespace VCardFromCSV
 
                     #region "Single vcf"
                     // A new GUID names each scratch file so contacts never overwrite each other.
-                    // In this single-file branch the scratch files are not deleted, so they stay
-                    // under tempfiles.
+                    // The scratch file is removed once its text is read. A failed delete is
+                    // ignored.
                     string tDir = SpecialFolder+"tempfiles";
                     string tGuid = System.Guid.NewGuid().ToString();
                     string tFile = tDir + @"\" + tGuid + ".vcf";
@@ -705,6 +709,11 @@ namespace VCardFromCSV
                         tNew = replaceInFile(tDir, tFile);
                     else
                         tNew = System.IO.File.ReadAllText(tFile);
+                    try
+                    {
+                        System.IO.File.Delete(tFile);
+                    }
+                    catch { }
                     string fLast = myContact.NameInfo.DisplayName;
                     sbSingleVCard.AppendLine(tNew);
                     #endregion
@@ -744,7 +753,8 @@ namespace VCardFromCSV
             }
             catch
             {
-                // an error in Creating VCard from Mapping. Skip!
+                // A contact that cannot be saved stops the run, and ExportVCardNOW reports it.
+                throw;
             }
         }
 
@@ -1048,9 +1058,12 @@ namespace VCardFromCSV
                     if (sbSingleVCard.Length > 0)
                     {
                         // The combined file gets only a 3-character GUID fragment, about 4,096
-                        // values, so repeated runs into the same folder can pick an existing name
-                        // and overwrite it.
-                        string tFile = Program.OutputLocation + @"\Single_VCF_" + System.Guid.NewGuid().ToString().Substring(0, 3) + ".vcf";
+                        // values, so a name already in the folder is drawn again rather than
+                        // overwritten.
+                        string tFile;
+                        do
+                            tFile = Program.OutputLocation + @"\Single_VCF_" + System.Guid.NewGuid().ToString().Substring(0, 3) + ".vcf";
+                        while (System.IO.File.Exists(tFile));
                         System.IO.File.WriteAllText(tFile, sbSingleVCard.ToString());
                     }
                 }
@@ -1064,11 +1077,19 @@ namespace VCardFromCSV
                     MessageBox.Show("As you are using trial version so only 10 rows will be processed" + Environment.NewLine + "Click on Buy to purchase the full version");
                 }
                 SetValue(-2);
-                // Opens the output folder in the shell. If OutputLocation was never chosen this
-                // throws, and the outer catch hides it.
-                Process.Start(Program.OutputLocation);
+                // Opens the output folder in the shell. If nothing can open it this throws, and
+                // the catch hides it.
+                try
+                {
+                    Process.Start(Program.OutputLocation);
+                }
+                catch { }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Export failed: " + ex.Message);
+                SetValue(-1);
+            }
         }
 
         private void btnConvertNow_Click(object sender, EventArgs e)
@@ -1088,10 +1109,11 @@ namespace VCardFromCSV
                 // above it throw inside SetValue and are swallowed there.
                 progressBar1.Maximum = MyDataTable.Rows.Count;
 
-                // Each click starts a new background thread. Two runs at once would share
-                // sbSingleVCard and the progress bar.
+                // Each click starts a new background thread. The button stays disabled until
+                // SetValue ends the run, so two runs never share sbSingleVCard and the bar.
                 Thread tProcessCVS = new Thread(new ThreadStart(ExportVCardNOW));
                 tProcessCVS.Start();
+                btnConvertNow.Enabled = false;
             }
             catch { }
         }

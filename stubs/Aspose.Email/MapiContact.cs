@@ -64,10 +64,10 @@ namespace Aspose.Email.Mapi
             Add(sb, "NOTE", personal.Notes);
             if (Categories != null)
                 Add(sb, "CATEGORIES", string.Join(",", Array.ConvertAll(Categories, c => Escape(c).Replace(",", "\\,"))), true);
-            if (Events.Birthday != default(DateTime))
-                Add(sb, "BDAY", Events.Birthday.ToString("yyyy-MM-dd"));
-            if (Events.WeddingAnniversary != default(DateTime))
-                Add(sb, "X-ANNIVERSARY", Events.WeddingAnniversary.ToString("yyyy-MM-dd"));
+            if (Events.Birthday != null)
+                Add(sb, "BDAY", Events.Birthday.Value.ToString("yyyy-MM-dd"));
+            if (Events.WeddingAnniversary != null)
+                Add(sb, "X-ANNIVERSARY", Events.WeddingAnniversary.Value.ToString("yyyy-MM-dd"));
             if (Sensitivity != null)
                 Add(sb, "CLASS", Sensitivity == MapiSensitivity.None ? "PUBLIC" : Sensitivity == MapiSensitivity.CompanyConfidential ? "CONFIDENTIAL" : Sensitivity.ToString().ToUpperInvariant());
             if (personal.Gender != null)
@@ -113,8 +113,8 @@ namespace Aspose.Email.Mapi
 
     public class MapiContactEventPropertySet
     {
-        public DateTime Birthday { get; set; }
-        public DateTime WeddingAnniversary { get; set; }
+        public DateTime? Birthday { get; set; }
+        public DateTime? WeddingAnniversary { get; set; }
     }
 
     public class MapiContactNameInfo

@@ -84,7 +84,8 @@ namespace VCardFromCSV.Tests
         string[] Convert()
         {
             TextBox label = Control<TextBox>("lblMessage");
-            Run(() => Control<Button>("btnConvertNow").PerformClick(), f => f.Close(), () => label.Text.EndsWith("processed"));
+            label.Text = string.Empty;
+            Run(() => Control<Button>("btnConvertNow").PerformClick(), f => f.Close(), () => label.Text.EndsWith("processed") || label.Text == "Export failed");
             return Directory.GetFiles(dir, "*.vcf").Select(Path.GetFileName).ToArray();
         }
 
@@ -192,6 +193,21 @@ namespace VCardFromCSV.Tests
             Assert.Equal(new[] { "BEGIN:VCARD", "VERSION:2.1", "N:Ray;Bob;;", "FN:Bob Ray", "CATEGORIES:x,y,z",
                 "BDAY:1990-05-01", "CLASS:PERSONAL", "X-GENDER:Male", "END:VCARD" }, Card("Bob_Ray_"));
             Assert.Equal(new[] { "BEGIN:VCARD", "VERSION:2.1", "N:Lee;A/B;;", "FN:A/B Lee", "END:VCARD" }, Card("A_B_Lee_"));
+        }
+
+        [Fact]
+        public void ConvertReportsAnOutputFolderThatCannotBeWritten()
+        {
+            Program.isDemo = false;
+            Open("FirstName", "Ann");
+            Program.OutputLocation = Path.Combine(dir, "missing");
+
+            Assert.Empty(Convert());
+            Click("rdSingle");
+            Assert.Empty(Convert());
+
+            Assert.Equal(2, boxes.Count);
+            Assert.Equal("Export failed", Control<TextBox>("lblMessage").Text);
         }
 
         string[] Card(string namePrefix)
