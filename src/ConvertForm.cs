@@ -723,8 +723,12 @@ namespace VCardFromCSV
                 else
                 {
                     // Only a 5-hex-character GUID fragment keeps two contacts with the same name
-                    // apart, which is about one million values.
-                    string tOut = Program.OutputLocation + @"\" + fName + lName + "_" + System.Guid.NewGuid().ToString().Substring(0, 5) + ".vcf";
+                    // apart, about one million values, so a name already in the folder is drawn
+                    // again rather than overwritten.
+                    string tOut;
+                    do
+                        tOut = Program.OutputLocation + @"\" + fName + lName + "_" + System.Guid.NewGuid().ToString().Substring(0, 5) + ".vcf";
+                    while (System.IO.File.Exists(tOut));
                     if (Program.vcfVersion == "3.0")
                     {
                         string tDir = SpecialFolder+"tempfiles";
