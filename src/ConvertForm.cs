@@ -438,31 +438,31 @@ namespace VCardFromCSV
                     // empty category.
                     if (obj.Categories1 != null && obj.Categories2 != null && obj.Categories3 != null)
                     {
-                        myContact.Categories = new string[] { Convert.ToString(obj.Categories1), Convert.ToString(obj.Categories2), Convert.ToString(obj.Categories3) };
+                        myContact.Categories = new string[] { obj.Categories1, obj.Categories2, obj.Categories3 };
                     }
                     else if (obj.Categories1 != null && obj.Categories2 != null)
                     {
-                        myContact.Categories = new string[] { Convert.ToString(obj.Categories1), Convert.ToString(obj.Categories2) };
+                        myContact.Categories = new string[] { obj.Categories1, obj.Categories2 };
                     }
                     else if (obj.Categories2 != null && obj.Categories3 != null)
                     {
-                        myContact.Categories = new string[] { Convert.ToString(obj.Categories2), Convert.ToString(obj.Categories3) };
+                        myContact.Categories = new string[] { obj.Categories2, obj.Categories3 };
                     }
                     else if (obj.Categories1 != null && obj.Categories3 != null)
                     {
-                        myContact.Categories = new string[] { Convert.ToString(obj.Categories1), Convert.ToString(obj.Categories3) };
+                        myContact.Categories = new string[] { obj.Categories1, obj.Categories3 };
                     }
                     else if (obj.Categories1 != null)
                     {
-                        myContact.Categories = new string[] { Convert.ToString(obj.Categories1) };
+                        myContact.Categories = new string[] { obj.Categories1 };
                     }
                     else if (obj.Categories2 != null)
                     {
-                        myContact.Categories = new string[] { Convert.ToString(obj.Categories2) };
+                        myContact.Categories = new string[] { obj.Categories2 };
                     }
                     else if (obj.Categories3 != null)
                     {
-                        myContact.Categories = new string[] { Convert.ToString(obj.Categories3) };
+                        myContact.Categories = new string[] { obj.Categories3 };
                     }
                 }
                 catch
@@ -595,11 +595,11 @@ namespace VCardFromCSV
                 {
                     // The three ifs ignore case. If none matches, Gender keeps the library
                     // default. A null Gender throws, and the catch skips only this field.
-                    if (obj.Gender.ToString().ToLower() == "female")
+                    if (obj.Gender.ToLower() == "female")
                         myContact.PersonalInfo.Gender = Aspose.Email.Mapi.MapiContactGender.Female;
-                    if (obj.Gender.ToString().ToLower() == "male")
+                    if (obj.Gender.ToLower() == "male")
                         myContact.PersonalInfo.Gender = Aspose.Email.Mapi.MapiContactGender.Male;
-                    if (obj.Gender.ToString().ToLower() == "unspecified")
+                    if (obj.Gender.ToLower() == "unspecified")
                         myContact.PersonalInfo.Gender = Aspose.Email.Mapi.MapiContactGender.Unspecified;
                     
                 }
@@ -673,14 +673,14 @@ namespace VCardFromCSV
                 // The file name is built as "First_Last_" plus a 5-character GUID prefix. For
                 // example, "Ann" and "Lee" become "Ann_Lee__1a2b3.vcf". Characters that are not
                 // valid in file names become '_'.
-                if (obj.FirstName != null && !string.IsNullOrEmpty(obj.FirstName))
+                if (!string.IsNullOrEmpty(obj.FirstName))
                 {
-                    fName = ToFileNamePart(Convert.ToString(obj.FirstName));
+                    fName = ToFileNamePart(obj.FirstName);
                     fName += "_";
                 }
-                if (obj.LastName != null && !string.IsNullOrEmpty(obj.LastName))
+                if (!string.IsNullOrEmpty(obj.LastName))
                 {
-                    lName = ToFileNamePart(Convert.ToString(obj.LastName));
+                    lName = ToFileNamePart(obj.LastName);
                     lName += "_";
                 }
                 // With no first or last name, the name starts with "vcard_", giving for example
@@ -864,7 +864,7 @@ namespace VCardFromCSV
                         // 1. Get table Column Name,
                         // 2. Find its mapping column from Mapping List, e.g. "Firstname" maps to column "First Name", etc.
                         // 3. Get Value of each row
-                        string sColName = Convert.ToString(MyDataTable.Columns[iCol].ColumnName);                     
+                        string sColName = MyDataTable.Columns[iCol].ColumnName;                     
                         // The lookup runs once per cell, so a mapped column costs one list scan
                         // per row.
                         string sMapCol = GetMappingColumn(sColName);
@@ -1126,7 +1126,7 @@ namespace VCardFromCSV
         {
             DialogResult dr = folderBrowserDialog1.ShowDialog();
             // Cancel keeps the previous output folder.
-            if (!(dr == DialogResult.Cancel))
+            if (dr != DialogResult.Cancel)
             {
                 Program.OutputLocation = folderBrowserDialog1.SelectedPath;
                 txtOutput.Text = folderBrowserDialog1.SelectedPath;
