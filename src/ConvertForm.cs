@@ -151,12 +151,9 @@ namespace VCardFromCSV
                 }
                 try
                 {
-                    string strFN;
-                    string strMN;
-                    string strLN;
-                    strFN = "";
-                    strMN = "";
-                    strLN = "";
+                    string strFN = "";
+                    string strMN = "";
+                    string strLN = "";
                     if (!string.IsNullOrEmpty(obj.FirstName))
                         strFN = obj.FirstName;
                     if (!string.IsNullOrEmpty(obj.LastName))
@@ -714,7 +711,6 @@ namespace VCardFromCSV
                         System.IO.File.Delete(tFile);
                     }
                     catch { }
-                    string fLast = myContact.NameInfo.DisplayName;
                     sbSingleVCard.AppendLine(tNew);
                     #endregion
 
@@ -778,23 +774,19 @@ namespace VCardFromCSV
 
         /// <summary>
         /// Returns the file text with every line whose lowercase form starts with "version"
-        /// replaced by "VERSION:3.0". No other property is converted. tDir and lines1 are not used
-        /// in the result.
+        /// replaced by "VERSION:3.0". No other property is converted. tDir is not used.
         /// </summary>
         string replaceInFile(string tDir, string tFile)
         {
             string[] lines = System.IO.File.ReadAllLines(tFile);
-            string[] lines1 = System.IO.File.ReadAllLines(tFile);
             System.Text.StringBuilder si = new System.Text.StringBuilder();
-            string tHeader;
             foreach (string item in lines)
             {
-                tHeader = item;
                 // Any line starting with "version" in any case is replaced, not only the header.
-                if (tHeader.ToLower().StartsWith("version"))
+                if (item.ToLower().StartsWith("version"))
                     si.AppendLine("VERSION:3.0");
                 else
-                    si.AppendLine(tHeader);
+                    si.AppendLine(item);
             }
             return si.ToString();
         }
