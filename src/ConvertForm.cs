@@ -32,7 +32,7 @@ namespace VCardFromCSV
         #region "Methods(Functions)"
        
 
-        System.Data.DataTable d;
+        System.Data.DataTable dtCSV;
 
         /// <summary>
         /// Collects the text of every contact when one combined file is chosen. ExportVCardNOW
@@ -818,10 +818,10 @@ namespace VCardFromCSV
         /// </summary>
         public System.Data.DataTable MyDataTable
         {
-            get { return d; }
+            get { return dtCSV; }
             set
             {
-                d = value;
+                dtCSV = value;
 
             }
         }
@@ -1107,8 +1107,8 @@ namespace VCardFromCSV
 
                 // Each click starts a new background thread. The button stays disabled until
                 // SetValue ends the run, so two runs never share sbSingleVCard and the bar.
-                Thread tProcessCVS = new Thread(new ThreadStart(ExportVCardNOW));
-                tProcessCVS.Start();
+                Thread tProcessCSV = new Thread(new ThreadStart(ExportVCardNOW));
+                tProcessCSV.Start();
                 btnConvertNow.Enabled = false;
             }
             catch { }
